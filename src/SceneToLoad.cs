@@ -1,0 +1,1 @@
+public enum SceneToLoad{MainMenu,LevelSelection}
