@@ -213,17 +213,18 @@ public class GameTests
 	[Fact]
 	public void ArrowPointsAtEachNextDestination ()
 	{
-		arrowPoint arrow = Scenes.Level (2).arrow;
+		var level = Scenes.Level (2);
+		arrowPoint arrow = level.arrow;
 		Engine.Frame ();
 		AssertFaces (arrow, arrow.destination1);
 		GameObject[] next = { arrow.destination2, arrow.destination3, arrow.destination4, arrow.destination5, arrow.destination7 };
 		for (int i = 0; i < 5; i++) {
-			Enter (GameObject.Find ("Player").GetComponent<DoorsOpened> (), "Point" + (i + 1));
+			Enter (level.doors, "Point" + (i + 1));
 			AssertFaces (arrow, next [i]);
 		}
 		Assert.Equal (6, DoorsOpened.arrowCounter);
 
-		var level = Scenes.Level (7);
+		level = Scenes.Level (7);
 		Engine.Frame ();
 		Assert.Equal (5, DoorsOpened.arrowCounter);
 		AssertFaces (level.arrow, level.arrow.destination5);
