@@ -36,22 +36,22 @@ public class MMenu : MonoBehaviour {
 		mainMenuCamera.target = camePosList[0];
 		index = 0; 
 
-		if (!PlayerPreFX.GetBool ("isFirstTime")) {
+		if (!PlayerPrefsX.GetBool ("isFirstTime")) {
 			Debug.Log("First Time Level");
-			PlayerPreFX.SetBool ("isFirstTime", true);
+			PlayerPrefsX.SetBool ("isFirstTime", true);
 
 
-			PlayerPreFX.SetBool ("unlockLevel_" + 0, true);
+			PlayerPrefsX.SetBool ("unlockLevel_" + 0, true);
 			PlayerPrefs.SetInt ("FAILCOUNTER", 0);
 			PlayerPrefs.SetInt ("SUCCESSCOUNTER", 0);
 
 
 
-			PlayerPreFX.SetBool ("Level" + 1 + "Locked", false);
+			PlayerPrefsX.SetBool ("Level" + 1 + "Locked", false);
 
 			for (int m = 2; m <= GameManager.Instance.TotalLevels; m++) {
-				PlayerPreFX.SetBool ("Level" + m + "Locked", true);	
-				print ("Level"+m +"Locked:"+PlayerPreFX.GetBool ("Level" + m + "Locked"));
+				PlayerPrefsX.SetBool ("Level" + m + "Locked", true);	
+				print ("Level"+m +"Locked:"+PlayerPrefsX.GetBool ("Level" + m + "Locked"));
 			}		
 		} 
 

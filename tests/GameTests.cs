@@ -48,15 +48,15 @@ public class GameTests
 	{
 		PlayerPrefs.SetInt ("FAILCOUNTER", 5);
 		StartMenu ();
-		Assert.False (PlayerPreFX.GetBool ("Level1Locked"));
+		Assert.False (PlayerPrefsX.GetBool ("Level1Locked"));
 		for (int m = 2; m <= GameManager.Instance.TotalLevels; m++) {
-			Assert.True (PlayerPreFX.GetBool ("Level" + m + "Locked"));
+			Assert.True (PlayerPrefsX.GetBool ("Level" + m + "Locked"));
 		}
 		Assert.Equal (0, PlayerPrefs.GetInt ("FAILCOUNTER"));
 
-		PlayerPreFX.SetBool ("Level2Locked", false);
+		PlayerPrefsX.SetBool ("Level2Locked", false);
 		StartMenu ();
-		Assert.False (PlayerPreFX.GetBool ("Level2Locked"));
+		Assert.False (PlayerPrefsX.GetBool ("Level2Locked"));
 	}
 
 	[Fact]

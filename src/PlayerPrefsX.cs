@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PlayerPreFX 
+public class PlayerPrefsX 
 {
 	public static bool GetBool (string key)
 	{
