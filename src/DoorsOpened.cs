@@ -22,7 +22,7 @@ public class DoorsOpened : MonoBehaviour
 
 	void OnTriggerEnter (Collider other)
 	{
-		if (other.GetComponent<Collider> ().name == "Door1") {
+		if (other.name == "Door1") {
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
 			}
@@ -32,7 +32,7 @@ public class DoorsOpened : MonoBehaviour
 			Door1R.GetComponent<Animation> ().CrossFade ("door-1-R");
 
 		}
-		if (other.GetComponent<Collider> ().name == "Door2") {
+		if (other.name == "Door2") {
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
 			}
@@ -40,7 +40,7 @@ public class DoorsOpened : MonoBehaviour
 			Door2L.GetComponent<Animation> ().CrossFade ("door02-L");
 			Door2R.GetComponent<Animation> ().CrossFade ("door-2-R");
 		}
-		if (other.GetComponent<Collider> ().name == "Door3") {
+		if (other.name == "Door3") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -48,7 +48,7 @@ public class DoorsOpened : MonoBehaviour
 			Door3L.GetComponent<Animation> ().CrossFade ("door03-L");
 			Door3R.GetComponent<Animation> ().CrossFade ("door03-R");
 		}
-		if (other.GetComponent<Collider> ().name == "Door4") {
+		if (other.name == "Door4") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -56,7 +56,7 @@ public class DoorsOpened : MonoBehaviour
 			Door4L.GetComponent<Animation> ().CrossFade ("door04-L");
 			Door4R.GetComponent<Animation> ().CrossFade ("door04-R");
 		}
-		if (other.GetComponent<Collider> ().name == "Door5") {
+		if (other.name == "Door5") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -64,13 +64,13 @@ public class DoorsOpened : MonoBehaviour
 			Door5L.GetComponent<Animation> ().CrossFade ("door05-L");
 			Door5R.GetComponent<Animation> ().CrossFade ("door05-R");
 		}
-		if (other.GetComponent<Collider> ().name == "Door5b") {
+		if (other.name == "Door5b") {
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
 			}
 			Door5b.SetActive (true);
 		}
-		if (other.GetComponent<Collider> ().name == "Door6") {
+		if (other.name == "Door6") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -78,7 +78,7 @@ public class DoorsOpened : MonoBehaviour
 			Door6L.GetComponent<Animation> ().CrossFade ("door06-L");
 			Door6R.GetComponent<Animation> ().CrossFade ("door06-R");
 		}
-		if (other.GetComponent<Collider> ().name == "Door7") {
+		if (other.name == "Door7") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -86,7 +86,7 @@ public class DoorsOpened : MonoBehaviour
 			Door7L.GetComponent<Animation> ().CrossFade ("door07-L");
 			Door7R.GetComponent<Animation> ().CrossFade ("door07-R");
 		}
-		if (other.GetComponent<Collider> ().name == "Door8") {
+		if (other.name == "Door8") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -94,7 +94,7 @@ public class DoorsOpened : MonoBehaviour
 			Door8L.GetComponent<Animation> ().CrossFade ("door08-R");
 			Door8R.GetComponent<Animation> ().CrossFade ("door08-L");	
 		}
-		if (other.GetComponent<Collider> ().name == "Door9") {
+		if (other.name == "Door9") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -102,7 +102,7 @@ public class DoorsOpened : MonoBehaviour
 			Door9L.GetComponent<Animation> ().CrossFade ("door09-L");
 			Door9R.GetComponent<Animation> ().CrossFade ("door09-R");
 		}
-		if (other.GetComponent<Collider> ().name == "Door10") {
+		if (other.name == "Door10") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -110,7 +110,7 @@ public class DoorsOpened : MonoBehaviour
 			Door10L.GetComponent<Animation> ().CrossFade("door10-L");
 			Door10R.GetComponent<Animation> ().CrossFade("door10-R");
 		}
-		if (other.GetComponent<Collider> ().name == "Door11") {
+		if (other.name == "Door11") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -118,7 +118,7 @@ public class DoorsOpened : MonoBehaviour
 			Door11L.GetComponent<Animation> ().CrossFade ("door11-L");
 			Door11R.GetComponent<Animation> ().CrossFade ("door11-R");
 		}
-		if (other.GetComponent<Collider> ().name == "Door12") {
+		if (other.name == "Door12") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -126,7 +126,7 @@ public class DoorsOpened : MonoBehaviour
 			Door12L.GetComponent<Animation> ().CrossFade ("door12-L");
 			Door12R.GetComponent<Animation> ().CrossFade ("door12-R");
 		}
-		if (other.GetComponent<Collider> ().name == "Door13") {
+		if (other.name == "Door13") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -135,59 +135,59 @@ public class DoorsOpened : MonoBehaviour
 			Door13R.GetComponent<Animation> ().CrossFade ("door13-R");
 		}
 
-		if (other.GetComponent<Collider> ().name == "Point1") {
+		if (other.name == "Point1") {
 			arrowCounter = 1;
 		}
-		if (other.GetComponent<Collider> ().name == "Point2") {
+		if (other.name == "Point2") {
 			arrowCounter = 2;
 		}
-		if (other.GetComponent<Collider> ().name == "Point3") {
+		if (other.name == "Point3") {
 			arrowCounter = 3;
 		}
-		if (other.GetComponent<Collider> ().name == "Point4") {
+		if (other.name == "Point4") {
 			arrowCounter = 4;
 		}
-		if (other.GetComponent<Collider> ().name == "Point5") {
+		if (other.name == "Point5") {
 			arrowCounter = 6;
 		}
-		if (other.GetComponent<Collider> ().name == "Point6") {
+		if (other.name == "Point6") {
 			arrowCounter = 7;
 		}
-		if (other.GetComponent<Collider> ().name == "Point7") {
+		if (other.name == "Point7") {
 			arrowCounter = 8;
 		}
-		if (other.GetComponent<Collider> ().name == "Point8") {
+		if (other.name == "Point8") {
 			arrowCounter = 9;
 		}
-		if (other.GetComponent<Collider> ().name == "Point9") {
+		if (other.name == "Point9") {
 			arrowCounter = 10;
 		}
-		if (other.GetComponent<Collider> ().name == "Point10") {
+		if (other.name == "Point10") {
 			arrowCounter = 11;
 		}
-		if (other.GetComponent<Collider> ().name == "Point11") {
+		if (other.name == "Point11") {
 			arrowCounter = 12;
 		}
-		if (other.GetComponent<Collider> ().name == "Point12") {
+		if (other.name == "Point12") {
 			arrowCounter = 13;
 		}
-		if (other.GetComponent<Collider> ().name == "Point13") {
+		if (other.name == "Point13") {
 			arrowCounter = 14;
 		}
-		if (other.GetComponent<Collider> ().name == "Point14") {
+		if (other.name == "Point14") {
 			arrowCounter = 15;
 		}
-		if (other.GetComponent<Collider> ().name == "Point15") {
+		if (other.name == "Point15") {
 			arrowCounter = 16;
 		}
-		if (other.GetComponent<Collider> ().name == "Point16") {
+		if (other.name == "Point16") {
 			arrowCounter = 17;
 		}
 	}
 
 	void OnTriggerExit (Collider other)
 	{
-		if (other.GetComponent<Collider> ().name == "Door1") {
+		if (other.name == "Door1") {
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
 			}	
@@ -195,7 +195,7 @@ public class DoorsOpened : MonoBehaviour
 			Door1L.GetComponent<Animation> ().CrossFade ("door-01-L-Close");
 			Door1R.GetComponent<Animation> ().CrossFade ("door-01-R-Close");
 		}
-		if (other.GetComponent<Collider> ().name == "Door2") {
+		if (other.name == "Door2") {
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
 			}	
@@ -203,7 +203,7 @@ public class DoorsOpened : MonoBehaviour
 			Door2L.GetComponent<Animation> ().CrossFade ("door-02-L-Close");
 			Door2R.GetComponent<Animation> ().CrossFade ("door-02-R-Close");
 		}
-		if (other.GetComponent<Collider> ().name == "Door3") {
+		if (other.name == "Door3") {
 			print ("exit");
 			Door3L.GetComponent<Animation> ().CrossFade ("door03-L-Close");
 			Door3R.GetComponent<Animation> ().CrossFade ("door03-R-Close");
@@ -211,7 +211,7 @@ public class DoorsOpened : MonoBehaviour
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
 			}
 		}
-		if (other.GetComponent<Collider> ().name == "Door4") {
+		if (other.name == "Door4") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -219,7 +219,7 @@ public class DoorsOpened : MonoBehaviour
 			Door4L.GetComponent<Animation> ().CrossFade ("door04-L-Close");
 			Door4R.GetComponent<Animation> ().CrossFade ("door04-R-Close");
 		}
-		if (other.GetComponent<Collider> ().name == "Door5") {
+		if (other.name == "Door5") {
 			print ("enter");
 			Door5L.GetComponent<Animation> ().CrossFade ("door05-L-Close");
 			Door5R.GetComponent<Animation> ().CrossFade ("door05-R-Close");
@@ -227,7 +227,7 @@ public class DoorsOpened : MonoBehaviour
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
 			}
 		}
-		if (other.GetComponent<Collider> ().name == "Door6") {
+		if (other.name == "Door6") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -235,7 +235,7 @@ public class DoorsOpened : MonoBehaviour
 			Door6L.GetComponent<Animation> ().CrossFade ("door06-L-Close");
 			Door6R.GetComponent<Animation> ().CrossFade ("door06-R-Close");
 		}
-		if (other.GetComponent<Collider> ().name == "Door7") {
+		if (other.name == "Door7") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -243,7 +243,7 @@ public class DoorsOpened : MonoBehaviour
 			Door7L.GetComponent<Animation> ().CrossFade ("door07-L-Close");
 			Door7R.GetComponent<Animation> ().CrossFade ("door07-R-Close");
 		}
-		if (other.GetComponent<Collider> ().name == "Door8") {
+		if (other.name == "Door8") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -251,7 +251,7 @@ public class DoorsOpened : MonoBehaviour
 			Door8L.GetComponent<Animation> ().CrossFade ("door08-R-Close");
 			Door8R.GetComponent<Animation> ().CrossFade ("door08-L-Close");
 		}
-		if (other.GetComponent<Collider> ().name == "Door9") {
+		if (other.name == "Door9") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -259,7 +259,7 @@ public class DoorsOpened : MonoBehaviour
 			Door9L.GetComponent<Animation> ().CrossFade ("door09-L-Close");
 			Door9R.GetComponent<Animation> ().CrossFade ("door09-R-Close");
 		}
-		if (other.GetComponent<Collider> ().name == "Door10") {
+		if (other.name == "Door10") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -267,7 +267,7 @@ public class DoorsOpened : MonoBehaviour
 			Door10L.GetComponent<Animation> ().CrossFade("door10-L-Close");
 			Door10R.GetComponent<Animation> ().CrossFade("door10-R-Close");
 		}
-		if (other.GetComponent<Collider> ().name == "Door11") {
+		if (other.name == "Door11") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -275,7 +275,7 @@ public class DoorsOpened : MonoBehaviour
 			Door11L.GetComponent<Animation> ().CrossFade ("door11-L-Close");
 			Door11R.GetComponent<Animation> ().CrossFade ("door11-R-Close");
 		}
-		if (other.GetComponent<Collider> ().name == "Door12") {
+		if (other.name == "Door12") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
@@ -283,7 +283,7 @@ public class DoorsOpened : MonoBehaviour
 			Door12L.GetComponent<Animation> ().CrossFade ("door12-L-Close");
 			Door12R.GetComponent<Animation> ().CrossFade ("door12-R-Close");
 		}
-		if (other.GetComponent<Collider> ().name == "Door13") {
+		if (other.name == "Door13") {
 			print ("enter");
 			if (GameManager.Instance.isMusic) {
 				GameObject.Find ("doorsound").GetComponent<AudioSource> ().Play ();
