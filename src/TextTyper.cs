@@ -13,11 +13,11 @@ public class TextTyper : MonoBehaviour
     {
     }
 
-    //Tambiï¿½n necesaria para el efecto de escritura.
+    //También necesaria para el efecto de escritura.
     IEnumerator TypeText()
     {
 
-        foreach (char letter in message.ToCharArray())
+        foreach (char letter in message)
         {
             textComp.text += letter;
             if (GameManager.Instance.isMusic)
