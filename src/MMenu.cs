@@ -212,8 +212,8 @@ public class MMenu : MonoBehaviour {
 
 		index = index - 1;
 
-		if (index < (0)) {
-			index = (0);
+		if (index < 0) {
+			index = 0;
 		}
 		else 
 		{

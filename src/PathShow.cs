@@ -12,8 +12,7 @@ public class PathShow : MonoBehaviour {
         {
             if (i > 1 && AllPaths[i] != transform)
             {
-                int p = i - 1;              
-                Gizmos.DrawLine(AllPaths[p].position, AllPaths[i].position);
+                Gizmos.DrawLine(AllPaths[i - 1].position, AllPaths[i].position);
             }
         }
     }
